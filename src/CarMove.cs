@@ -168,6 +168,7 @@ public class CarMove : MonoBehaviour
 	
 	public void quiting()
 	{
+		Time.timeScale = 1f;
 		Application.LoadLevel(1);
 	}
 	public void ress()

@@ -180,6 +180,7 @@ public class CarMove1 : MonoBehaviour
 
 	public void quiting()
 	{
+		Time.timeScale = 1f;
 		Application.LoadLevel(1);
 	}
 

@@ -174,6 +174,7 @@ public class CarMove2 : MonoBehaviour {
 	
 	public void quiting()
 	{
+		Time.timeScale = 1;
 		Application.LoadLevel(1);
 	}
 	

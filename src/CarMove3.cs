@@ -207,12 +207,13 @@ public class CarMove3 : MonoBehaviour {
 	
 	public void quiting()
 	{
+		Time.timeScale=1;
 		Application.LoadLevel(1);
 	}
 	
 	/// <summary>
-	/// Gameplay resumes only here, in restarting, or in replay; closing the pause menu any other
-	/// way leaves the game frozen.
+	/// Gameplay resumes here, in restarting, in replay, or in quiting; closing the pause menu any
+	/// other way leaves the game frozen.
 	/// </summary>
 	public void ress()
 	{
