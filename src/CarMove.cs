@@ -204,17 +204,20 @@ public class CarMove : MonoBehaviour
 	
 	public void setSlip(float currentForwardFriction, float currentSidewayFriction)
 	{
-		// Stiffness values are read into locals and overwritten, so the wheel friction curves keep
-		// their original values.
-		float stiffness1 = wheelRR.forwardFriction.stiffness;
-		stiffness1 = currentForwardFriction;
-		float stiffness2 = wheelRL.forwardFriction.stiffness;
-		stiffness2 = currentForwardFriction;
+		// WheelFrictionCurve is a struct, so each copy is assigned back to its wheel.
+		WheelFrictionCurve friction1 = wheelRR.forwardFriction;
+		friction1.stiffness = currentForwardFriction;
+		wheelRR.forwardFriction = friction1;
+		WheelFrictionCurve friction2 = wheelRL.forwardFriction;
+		friction2.stiffness = currentForwardFriction;
+		wheelRL.forwardFriction = friction2;
 		
-		float stiffness3 = wheelRR.sidewaysFriction.stiffness;
-		stiffness3 = currentSidewayFriction;
-		float stiffness4 = wheelRL.sidewaysFriction.stiffness;
-		stiffness4 = currentSidewayFriction;
+		WheelFrictionCurve friction3 = wheelRR.sidewaysFriction;
+		friction3.stiffness = currentSidewayFriction;
+		wheelRR.sidewaysFriction = friction3;
+		WheelFrictionCurve friction4 = wheelRL.sidewaysFriction;
+		friction4.stiffness = currentSidewayFriction;
+		wheelRL.sidewaysFriction = friction4;
 	}
 	public void MoveForward()
 	{
@@ -317,9 +320,10 @@ public class CarMove : MonoBehaviour
 		// This runs every physics step regardless of speed, so the stored value is overwritten
 		// with the latest distance even when the block above was skipped.
 		PlayerPrefs.SetFloat("Distance Covered", distance);
-		// With no throttle input the rear wheels get a constant braking torque, so the car coasts
-		// down instead of rolling freely.
-		if(!Input.GetButton ("Vertical"))
+		// With no throttle input (the Vertical axis or a drive button's motor torque) the rear
+		// wheels slip and get a constant braking torque, so the car coasts down instead of rolling
+		// freely; throttle gives the saved grip back.
+		if(!Input.GetButton ("Vertical") && wheelRR.motorTorque == 0)
 		{	
 			setSlip(slipForwardFriction, slipSidewayFriction);
 			wheelRR.brakeTorque = deccelerationSpeed;
@@ -327,6 +331,7 @@ public class CarMove : MonoBehaviour
 		}
 		else
 		{
+			setSlip(myForwardFriction, mySidewayFriction);
 			wheelRR.brakeTorque = 0;
 			wheelRL.brakeTorque = 0;
 			

@@ -217,24 +217,28 @@ public class CarMove1 : MonoBehaviour
 
 	public void setSlip(float currentForwardFriction, float currentSidewayFriction)
 	{
-		// WheelFrictionCurve is a struct, so these locals are copies; setting stiffness on them
-		// does not reach the wheels unless the curve is assigned back.
+		// WheelFrictionCurve is a struct, so these locals are copies; each is assigned back to its
+		// wheel.
 		WheelFrictionCurve forwardFriction = this.wheelRR.forwardFriction;
 		float num = this.wheelRR.forwardFriction.stiffness;
 		num = currentForwardFriction;
 		forwardFriction.stiffness = num;
+		this.wheelRR.forwardFriction = forwardFriction;
 		WheelFrictionCurve wheelFrictionCurve = this.wheelRL.forwardFriction;
 		float num2 = this.wheelRL.forwardFriction.stiffness;
 		num2 = currentForwardFriction;
 		wheelFrictionCurve.stiffness = num2;
+		this.wheelRL.forwardFriction = wheelFrictionCurve;
 		WheelFrictionCurve wheelFrictionCurve2 = this.wheelRR.sidewaysFriction;
 		float num3 = this.wheelRR.sidewaysFriction.stiffness;
 		num3 = currentSidewayFriction;
 		wheelFrictionCurve2.stiffness = num3;
+		this.wheelRR.sidewaysFriction = wheelFrictionCurve2;
 		WheelFrictionCurve sidewaysFriction = this.wheelRL.sidewaysFriction;
 		float num4 = this.wheelRL.sidewaysFriction.stiffness;
 		num4 = currentSidewayFriction;
 		sidewaysFriction.stiffness = num4;
+		this.wheelRL.sidewaysFriction = sidewaysFriction;
 	}
 
 
@@ -335,16 +339,17 @@ public class CarMove1 : MonoBehaviour
 		// This runs every physics step, moving or not, and overwrites the key with the latest
 		// single-step value.
 		PlayerPrefs.SetFloat("Distance Covered",distance);
-		if (!Input.GetButton("Vertical"))
+		if (!Input.GetButton("Vertical") && this.wheelRR.motorTorque == 0f)
 		{
-			// Only the "Vertical" input axis counts as throttle here; touch buttons call
-			// MoveForward directly, so this branch also runs while a touch button is held.
+			// Throttle is the "Vertical" input axis or the motor torque that the touch buttons'
+			// MoveForward and MoveForward1 apply; without either the rear wheels slip and brake.
 			this.setSlip(this.slipForwardFriction, this.slipSidewayFriction);
 			this.wheelRR.brakeTorque = this.deccelerationSpeed;
 			this.wheelRL.brakeTorque = this.deccelerationSpeed;
 		}
 		else
 		{
+			this.setSlip(this.myForwardFriction, this.mySidewayFriction);
 			this.wheelRR.brakeTorque = 0f;
 			this.wheelRL.brakeTorque = 0f;
 		}

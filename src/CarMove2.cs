@@ -214,17 +214,21 @@ public class CarMove2 : MonoBehaviour {
 
     public void setSlip(float currentForwardFriction, float currentSidewayFriction)
     {
-        var x = wheelRR.forwardFriction.stiffness;
-		x = currentForwardFriction;
+        var x = wheelRR.forwardFriction;
+		x.stiffness = currentForwardFriction;
+		wheelRR.forwardFriction = x;
 		  
-		var y = wheelRL.forwardFriction.stiffness;
-		y = currentForwardFriction;
+		var y = wheelRL.forwardFriction;
+		y.stiffness = currentForwardFriction;
+		wheelRL.forwardFriction = y;
 
-		var z = wheelRR.sidewaysFriction.stiffness;
-		z = currentSidewayFriction;
+		var z = wheelRR.sidewaysFriction;
+		z.stiffness = currentSidewayFriction;
+		wheelRR.sidewaysFriction = z;
 		
-		var a = wheelRL.sidewaysFriction.stiffness;
-		a = currentSidewayFriction;
+		var a = wheelRL.sidewaysFriction;
+		a.stiffness = currentSidewayFriction;
+		wheelRL.sidewaysFriction = a;
     }
 
     public void MoveForward()
@@ -340,9 +344,10 @@ public class CarMove2 : MonoBehaviour {
 		// frame's distance only.
 		PlayerPrefs.SetFloat("Distance Covered",distance);
 	  
-        // With no throttle input the rear wheels get a constant brake torque, so the car coasts to
-        // a stop instead of rolling freely.
-        if (!Input.GetButton("Vertical"))
+        // With no throttle input (the Vertical axis or a drive button's motor torque) the rear
+        // wheels slip and get a constant brake torque, so the car coasts to a stop instead of
+        // rolling freely; throttle gives the saved grip back.
+        if (!Input.GetButton("Vertical") && wheelRR.motorTorque == 0)
         {
             setSlip(slipForwardFriction, slipSidewayFriction);
             wheelRR.brakeTorque = deccelerationSpeed;
@@ -350,6 +355,7 @@ public class CarMove2 : MonoBehaviour {
         }
         else
         {
+            setSlip(myForwardFriction, mySidewayFriction);
             wheelRR.brakeTorque = 0;
             wheelRL.brakeTorque = 0;
         }

@@ -403,12 +403,13 @@ highSpeedSteerAngle=-1;
         	
        
  
-		// accelerates throttle or not 
-		if (!Input.GetButton("Vertical")) {
+		// accelerates throttle or not (the Vertical axis or a drive button's motor torque)
+		if (!Input.GetButton("Vertical") && wheelRR.motorTorque == 0) {
 			setSlip(slipForwardFriction, slipSidewayFriction);
 			wheelRR.brakeTorque = deccelerationSpeed;
 			wheelRL.brakeTorque = deccelerationSpeed;
 		} else {
+			setSlip(myForwardFriction, mySidewayFriction);
 			wheelRR.brakeTorque = 0f;
 			wheelRL.brakeTorque = 0f;
 		}

@@ -141,8 +141,25 @@ public class GameTests
 		Assert.Contains("steer 0, motor 0,", s[7]);
 		Assert.Contains("motor -100,", s[9]);
 		Assert.Contains("steer -20,", s[10]);
-		Assert.Contains("motor 0, brake front 100 rear 60", s[11]);
+		Assert.Contains("motor 0, brake front 100 rear 0", s[11]);
 		Assert.Contains("brake front 100 rear 0", s[12]);
+	}
+
+	[Fact]
+	public void CoastingSlipsAndBrakesTheRearWheelsAndADriveButtonGivesTheGripBack()
+	{
+		for (int car = 1; car <= 4; car++)
+		{
+			Assert.Contains("brake front 0 rear 60", Play(car, 0, "play", "wait 0.02")[1]);
+			Assert.Equal(2, Wheels().Count(w => w.forwardFriction.stiffness == 0.04f && w.sidewaysFriction.stiffness == 0.08f));
+			Assert.Contains("brake front 0 rear 0", Play(car, 0, "play", "wait 0.02", "MoveForward", "wait 0.02")[3]);
+			Assert.All(Wheels(), w => Assert.Equal(1f, w.forwardFriction.stiffness * w.sidewaysFriction.stiffness));
+		}
+	}
+
+	static IEnumerable<WheelCollider> Wheels()
+	{
+		return UnityEngine.Object.FindObjectsOfType(typeof(WheelCollider)).Cast<WheelCollider>();
 	}
 
 	[Fact]
