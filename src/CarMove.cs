@@ -308,13 +308,12 @@ public class CarMove : MonoBehaviour
 		{
 			PlayerPrefs.SetFloat("Distance Covered", dis);
 			distance1 = PlayerPrefs.GetFloat("Distance Covered");
-			// Distance is speed in km/h times elapsed seconds divided by 3600, and the label
-			// divides by 3600 again. Example: 72 km/h at 100 s gives 7200/3600 = 2 here, shown as
-			// 0.00 km.
-			distance = Mathf.Round(currentSpeed*elapsed)/3600;
+			// This step's distance in km is speed in km/h times the step's seconds divided by
+			// 3600. Example: 72 km/h for 100 s adds up to 2 km.
+			distance = currentSpeed*Time.deltaTime/3600;
 			dis = distance + distance1;
-			distanceLabel.text = "Distance " + System.Math.Round(dis/3600,2) + " km ";
-			showdis.text = "Distance " + System.Math.Round(dis/3600,2) + " km ";
+			distanceLabel.text = "Distance " + System.Math.Round(dis,2) + " km ";
+			showdis.text = "Distance " + System.Math.Round(dis,2) + " km ";
 		}
 	
 		// This runs every physics step regardless of speed, so the stored value is overwritten

@@ -329,12 +329,11 @@ public class CarMove1 : MonoBehaviour
 			// always equals dis from the prior moving step.
 			PlayerPrefs.SetFloat("Distance Covered",dis);
 			distance1=PlayerPrefs.GetFloat("Distance Covered");		
-			// Distance is speed multiplied by total elapsed seconds, not by the frame step, then
-			// divided by 3600; the label later divides by 3600 again.
-			distance=Mathf.Round(currentSpeed*(elapsed))/3600;
+			// Distance in km is speed in km/h times the step's seconds, divided by 3600.
+			distance=currentSpeed*Time.deltaTime/3600;
 			dis=distance+distance1;
-			distanceLabel.text="Distance "+Math.Round(dis/3600,2)+" km ";
-			showdis.text="Distance "+Math.Round(dis/3600,2)+" km ";
+			distanceLabel.text="Distance "+Math.Round(dis,2)+" km ";
+			showdis.text="Distance "+Math.Round(dis,2)+" km ";
 		}
 		// This runs every physics step, moving or not, and overwrites the key with the latest
 		// single-step value.

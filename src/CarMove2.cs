@@ -331,13 +331,13 @@ public class CarMove2 : MonoBehaviour {
 		// distance1 is always last frame's dis.
 		PlayerPrefs.SetFloat("Distance Covered",dis);
 		distance1 = PlayerPrefs.GetFloat("Distance Covered");
-		// Speed times elapsed seconds, rounded, then divided by 3600. Example: 72 km/h at 50 s
-		// gives 3600/3600 = 1, which the label then divides by 3600 again.
-		distance = (Mathf.Round(currentSpeed*elapsed))/3600;
+		// Speed times this step's seconds, divided by 3600, is the step's distance in km.
+		// Example: 72 km/h for 50 s adds up to 1 km.
+		distance = currentSpeed*Time.deltaTime/3600;
 		dis = distance+distance1;
 		Mathf.Abs(dis);
-		distanceLabel.text = "Distance " + System.Math.Round((dis)/3600,2) + " km ";
-		showdis.text = "Distance " + System.Math.Round((dis)/3600,2) + " km ";
+		distanceLabel.text = "Distance " + System.Math.Round((dis),2) + " km ";
+		showdis.text = "Distance " + System.Math.Round((dis),2) + " km ";
 		
 		}
 		// This runs every step regardless of speed and overwrites the stored total with this

@@ -378,18 +378,18 @@ highSpeedSteerAngle=-1;
 				PlayerPrefs.SetFloat("Distance Covered",dis);
         		distance1=PlayerPrefs.GetFloat("Distance Covered");
 				
-				// The distance is speed times total elapsed time, not time per frame. At 60 km/h
-				// and 120 s it gives round(7200)/3600 = 2.
-				distance = Mathf.Round((currentSpeed*elapsed))/3600;
+				// The distance in km is speed times this step's seconds, divided by 3600. At
+				// 60 km/h for 120 s it adds up to 2.
+				distance = currentSpeed*Time.deltaTime/3600;
 				
 			 	dis = distance+distance1;
 				 
        
        
-			 // The total is divided by 3600 again before display and rounded to two decimals.
-			 distanceLabel.text="Distance "+System.Math.Round((dis/3600),2)+" km ";
+			 // The total is rounded to two decimals for display.
+			 distanceLabel.text="Distance "+System.Math.Round((dis),2)+" km ";
 			
-			showdis.text="Distance "+System.Math.Round((dis/3600),2)+" km ";
+			showdis.text="Distance "+System.Math.Round((dis),2)+" km ";
 			}
 			}
 		

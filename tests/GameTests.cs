@@ -182,8 +182,10 @@ public class GameTests
 		Assert.Contains("| Time 2 |", s[3]);
 		Assert.Contains("| Time 2 |", s[5]);
 		Assert.StartsWith("ress\nlevel 2 Race, timeScale 1", s[6]);
-		Assert.True(Distance(s[8]) > Distance(s[7]));
-		Assert.True(Distance(s[7]) > 0);
+		Assert.Equal(0.24, Distance(s[7]));
+		Assert.Equal(0.44, Distance(s[8]));
+		for (int car = 2; car <= 4; car++)
+			Assert.Equal(0.2, Distance(Play(car, 0, "play", car == 3 ? "rpm -500" : "rpm 500", "wait 10")[2]));
 	}
 
 	static double Distance(string block)
