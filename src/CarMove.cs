@@ -233,6 +233,8 @@ public class CarMove : MonoBehaviour
 			wheelFL.brakeTorque = 0f;
 			
 		}
+		else
+			MoveForward2();
 		
 	}
 	public void MoveForward2()

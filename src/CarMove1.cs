@@ -254,6 +254,8 @@ public class CarMove1 : MonoBehaviour
 			this.wheelFR.brakeTorque = 0f;
 			this.wheelFL.brakeTorque = 0f;
 		}
+		else
+			this.MoveForward2();
 	}
 	
 	public void MoveForward2()

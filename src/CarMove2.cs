@@ -235,8 +235,8 @@ public class CarMove2 : MonoBehaviour {
     {
         lowSpeedSteerAngle = 20;
         highSpeedSteerAngle = 1;
-        // Torque is applied only below topSpeed; the brake torques are cleared too, so a previous
-        // handbrake does not hold the front wheels.
+        // Torque is applied only below topSpeed, and cut at or above it; the brake torques are
+        // cleared too, so a previous handbrake does not hold the front wheels.
         if (currentSpeed < topSpeed)
         {
             wheelRR.motorTorque = maxTorque;
@@ -244,6 +244,8 @@ public class CarMove2 : MonoBehaviour {
             wheelFR.brakeTorque = 0;
             wheelFL.brakeTorque = 0;
         }
+        else
+            MoveForward2();
     }
  
     public void MoveForward2()

@@ -281,7 +281,7 @@ public class CarMove3 : MonoBehaviour {
 	 
 	    /// <summary>
 	    /// This restores the forward steering range that reverse inverts. Torque is applied only
-	    /// below topSpeed.
+	    /// below topSpeed, and cut at or above it.
 	    /// </summary>
 	    public void MoveForward () {
 			lowSpeedSteerAngle=15;
@@ -291,6 +291,8 @@ highSpeedSteerAngle=1;
 	            wheelRL.motorTorque = maxTorque;
 	            wheelFR.brakeTorque = 0;
 	            wheelFL.brakeTorque = 0;
+	        } else {
+	            MoveForward2();
 	        }
     }
 	    public void MoveForward2 () {

@@ -143,6 +143,7 @@ public class GameTests
 		Assert.Contains("steer -20,", s[10]);
 		Assert.Contains("motor 0, brake front 100 rear 0", s[11]);
 		Assert.Contains("brake front 100 rear 0", s[12]);
+		Assert.Contains("car ForceZ: steer 0, motor 0,", Play(4, 0, "play", "MoveForward", "rpm 1100", "MoveForward")[3]);
 	}
 
 	[Fact]
