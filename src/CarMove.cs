@@ -47,6 +47,7 @@ public class CarMove : MonoBehaviour
 	void Awake ()
 	{
 		checkPointAchieved = false;
+		achievement = 50;
 		// SoundCont.c of 1 mutes the engine audio for this run.
 		if(SoundCont.c==1)
 			GetComponent<AudioSource>().enabled = false;
@@ -403,8 +404,7 @@ public class CarMove : MonoBehaviour
 		}
 		else if(checkPointAchieved && elapsed <= 40 && cc ==0)
 		{
-			// achievement is static, so points carry across scene reloads and start at 50 only on
-			// first load.
+			// achievement is static and is set back to 50 in Awake, so each run starts at 50.
 			achievement +=100;
 			cc=1;
 			checkPoint.enabled = true;

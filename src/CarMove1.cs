@@ -114,6 +114,7 @@ public class CarMove1 : MonoBehaviour
 		HZVideoAd.fetch();
 		HZInterstitialAd.fetch();
 		checkPointAchieved = false;
+		achievement = 50;
 		if (SoundCont.c == 1)
 		{
 			GetComponent<AudioSource>().enabled = false;

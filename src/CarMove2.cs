@@ -104,6 +104,7 @@ public class CarMove2 : MonoBehaviour {
 		HZVideoAd.fetch("default");
 		HZInterstitialAd.fetch("default");
 		checkPointAchieved = false;
+		achievement = 50;
 		if(SoundCont.c==1){
 		GetComponent<AudioSource>().enabled=false;}
 	

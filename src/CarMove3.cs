@@ -116,6 +116,7 @@ public class CarMove3 : MonoBehaviour {
 		HZVideoAd.fetch("default");
 		HZInterstitialAd.fetch("default");
 		checkPointAchieved = false;
+		achievement = 50;
 		
 		/*SOUND*/
 		

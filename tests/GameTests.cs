@@ -198,16 +198,18 @@ public class GameTests
 	[Fact]
 	public void CheckpointsInTimeScoreAndTheFinishEndsTheRunAt200Seconds()
 	{
-		int before = CarMove1.achievement;
 		List<string> s = Play(2, 0, "play", "trigger Checkpoint", "wait 0.02", "wait 0.5", "trigger Checkpoint1",
 			"trigger Checkpoint2", "trigger Finish", "wait 199.2", "wait 0.5");
 		Assert.Contains("CheckPointt", Sprites(s[2]));
 		Assert.DoesNotContain("CheckPointt", Sprites(s[3]));
-		Assert.Equal(before + 300, CarMove1.achievement);
+		Assert.Equal(350, CarMove1.achievement);
 		Assert.StartsWith("wait 199.2\nlevel 2 Race, timeScale 1", s[7]);
 		Assert.StartsWith("wait 0.5\nlevel 2 Race, timeScale 0", s[8]);
 		Assert.Contains("GameOverPP", Sprites(s[8]));
 		Assert.Single(s, b => b.Contains("HZInterstitialAd shown"));
+
+		Play(4, 0, "play", "trigger Checkpoint", "wait 0.02", "restarting", "wait 0.02");
+		Assert.Equal(50, CarMove3.achievement);
 	}
 
 	[Fact]
