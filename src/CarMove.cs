@@ -302,11 +302,11 @@ public class CarMove : MonoBehaviour
 		// rpm * 60 / 1000 then turns wheel rpm into km/h. Example: radius 0.4, rpm 500 gives
 		// 6*0.4*500*60/1000 = 72.
 		currentSpeed = 2*22/7*wheelRL.radius*wheelRL.rpm*60/1000;
-		// The result of Mathf.Abs is discarded, so reversing leaves currentSpeed negative.
-		Mathf.Abs(currentSpeed);
+		// Reversing reads as a positive speed too.
+		currentSpeed = Mathf.Abs(currentSpeed);
 		currentSpeed = Mathf.Round(currentSpeed);
 		speedLabel.text = "Speed " + currentSpeed+"km/h";
-		// Distance only accumulates while the rear wheel reports forward speed.
+		// Distance only accumulates while the rear wheel turns.
 		if(currentSpeed>0 && currentSpeed!=0)
 		{
 			PlayerPrefs.SetFloat("Distance Covered", dis);

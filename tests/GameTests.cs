@@ -226,7 +226,7 @@ public class GameTests
 	public void OverspeedEndsTheRunAndBackwardsToo()
 	{
 		Assert.Contains("GameOverP", Sprites(Play(1, 0, "play", "rpm 1250")[1]));
-		Assert.DoesNotContain("GameOverP", Sprites(Play(1, 0, "play", "rpm -1250")[1]));
+		Assert.Contains("GameOverP", Sprites(Play(1, 0, "play", "rpm -1250")[1]));
 		Assert.Contains("GameOverPP", Sprites(Play(2, 0, "play", "rpm -1250")[1]));
 		Assert.Contains("GameOverPPP", Sprites(Play(3, 0, "play", "rpm 1250")[1]));
 		Assert.Contains("GameOverPPP1", Sprites(Play(4, 0, "play", "rpm -1250")[1]));
