@@ -418,6 +418,7 @@ public class CarMove1 : MonoBehaviour
 			rs.enabled=true;
 			showach.enabled=true;
 			Time.timeScale=0;
+			GetComponent<AudioSource>().enabled=false;
 			pau.enabled=false;
 		}
 		else if(checkPointAchieved==true && elapsed<=40 && cc==0){

@@ -431,6 +431,7 @@ public class CarMove2 : MonoBehaviour {
 			rs.enabled =true;
 			showach.enabled=true;
 			Time.timeScale = 0;
+			GetComponent<AudioSource>().enabled=false;
 			pau.enabled = false;
 			
 		}else if(checkPointAchieved == true && elapsed<=40 && cc ==0)

@@ -504,6 +504,7 @@ highSpeedSteerAngle=-1;
 		rs.enabled=true;
 		showach.enabled=true;
 			Time.timeScale=0;
+			gameObject.GetComponent<AudioSource>().enabled=false;
 		
 		pau.enabled=false;
 		
