@@ -206,19 +206,19 @@ public class CarMove : MonoBehaviour
 	public void setSlip(float currentForwardFriction, float currentSidewayFriction)
 	{
 		// WheelFrictionCurve is a struct, so each copy is assigned back to its wheel.
-		WheelFrictionCurve friction1 = wheelRR.forwardFriction;
-		friction1.stiffness = currentForwardFriction;
-		wheelRR.forwardFriction = friction1;
-		WheelFrictionCurve friction2 = wheelRL.forwardFriction;
-		friction2.stiffness = currentForwardFriction;
-		wheelRL.forwardFriction = friction2;
+		WheelFrictionCurve rightForward = wheelRR.forwardFriction;
+		rightForward.stiffness = currentForwardFriction;
+		wheelRR.forwardFriction = rightForward;
+		WheelFrictionCurve leftForward = wheelRL.forwardFriction;
+		leftForward.stiffness = currentForwardFriction;
+		wheelRL.forwardFriction = leftForward;
 		
-		WheelFrictionCurve friction3 = wheelRR.sidewaysFriction;
-		friction3.stiffness = currentSidewayFriction;
-		wheelRR.sidewaysFriction = friction3;
-		WheelFrictionCurve friction4 = wheelRL.sidewaysFriction;
-		friction4.stiffness = currentSidewayFriction;
-		wheelRL.sidewaysFriction = friction4;
+		WheelFrictionCurve rightSideways = wheelRR.sidewaysFriction;
+		rightSideways.stiffness = currentSidewayFriction;
+		wheelRR.sidewaysFriction = rightSideways;
+		WheelFrictionCurve leftSideways = wheelRL.sidewaysFriction;
+		leftSideways.stiffness = currentSidewayFriction;
+		wheelRL.sidewaysFriction = leftSideways;
 	}
 	public void MoveForward()
 	{

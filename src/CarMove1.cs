@@ -220,26 +220,18 @@ public class CarMove1 : MonoBehaviour
 	{
 		// WheelFrictionCurve is a struct, so these locals are copies; each is assigned back to its
 		// wheel.
-		WheelFrictionCurve forwardFriction = this.wheelRR.forwardFriction;
-		float num = this.wheelRR.forwardFriction.stiffness;
-		num = currentForwardFriction;
-		forwardFriction.stiffness = num;
-		this.wheelRR.forwardFriction = forwardFriction;
-		WheelFrictionCurve wheelFrictionCurve = this.wheelRL.forwardFriction;
-		float num2 = this.wheelRL.forwardFriction.stiffness;
-		num2 = currentForwardFriction;
-		wheelFrictionCurve.stiffness = num2;
-		this.wheelRL.forwardFriction = wheelFrictionCurve;
-		WheelFrictionCurve wheelFrictionCurve2 = this.wheelRR.sidewaysFriction;
-		float num3 = this.wheelRR.sidewaysFriction.stiffness;
-		num3 = currentSidewayFriction;
-		wheelFrictionCurve2.stiffness = num3;
-		this.wheelRR.sidewaysFriction = wheelFrictionCurve2;
-		WheelFrictionCurve sidewaysFriction = this.wheelRL.sidewaysFriction;
-		float num4 = this.wheelRL.sidewaysFriction.stiffness;
-		num4 = currentSidewayFriction;
-		sidewaysFriction.stiffness = num4;
-		this.wheelRL.sidewaysFriction = sidewaysFriction;
+		WheelFrictionCurve rightForward = this.wheelRR.forwardFriction;
+		rightForward.stiffness = currentForwardFriction;
+		this.wheelRR.forwardFriction = rightForward;
+		WheelFrictionCurve leftForward = this.wheelRL.forwardFriction;
+		leftForward.stiffness = currentForwardFriction;
+		this.wheelRL.forwardFriction = leftForward;
+		WheelFrictionCurve rightSideways = this.wheelRR.sidewaysFriction;
+		rightSideways.stiffness = currentSidewayFriction;
+		this.wheelRR.sidewaysFriction = rightSideways;
+		WheelFrictionCurve leftSideways = this.wheelRL.sidewaysFriction;
+		leftSideways.stiffness = currentSidewayFriction;
+		this.wheelRL.sidewaysFriction = leftSideways;
 	}
 
 
@@ -284,10 +276,10 @@ public class CarMove1 : MonoBehaviour
 		// Speed ratio for steering; at 0 the low-speed angle applies, and at or above highestSpeed
 		// (40) Lerp clamps to the high-speed angle. Example: velocity 20 gives 0.5, so 20 to 1
 		// yields 10.5 degrees.
-		float num = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
-		float num2 = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, num);
-		this.wheelFL.steerAngle = num2;
-		this.wheelFR.steerAngle = num2;
+		float speedFactor = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
+		float steerAngle = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, speedFactor);
+		this.wheelFL.steerAngle = steerAngle;
+		this.wheelFR.steerAngle = steerAngle;
 		cont1 = false;
 	}
 
@@ -301,10 +293,10 @@ public class CarMove1 : MonoBehaviour
 
 	public void turn1()
 	{
-		float num = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
-		float num2 = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, num);
-		this.wheelFL.steerAngle = -num2;
-		this.wheelFR.steerAngle = -num2;
+		float speedFactor = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
+		float steerAngle = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, speedFactor);
+		this.wheelFL.steerAngle = -steerAngle;
+		this.wheelFR.steerAngle = -steerAngle;
 		cont = false;
 	}
 
@@ -486,18 +478,18 @@ public class CarMove1 : MonoBehaviour
 			
 			if (acc<-(0.2f))
 			{
-				float num = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
-				float num2 = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, num);
-				this.wheelFL.steerAngle = -num2;
-				this.wheelFR.steerAngle = -num2;
+				float speedFactor = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
+				float steerAngle = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, speedFactor);
+				this.wheelFL.steerAngle = -steerAngle;
+				this.wheelFR.steerAngle = -steerAngle;
 			}
 			
 			if (acc>0.2)
 			{
-				float num = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
-				float num2 = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, num);
-				this.wheelFL.steerAngle = num2;
-				this.wheelFR.steerAngle = num2;
+				float speedFactor = base.GetComponent<Rigidbody>().velocity.magnitude / this.highestSpeed;
+				float steerAngle = Mathf.Lerp(this.lowSpeedSteerAngle, this.highSpeedSteerAngle, speedFactor);
+				this.wheelFL.steerAngle = steerAngle;
+				this.wheelFR.steerAngle = steerAngle;
 			}
 			
 			if ((acc>=-0.2) && (acc<=0.2))

@@ -215,21 +215,21 @@ public class CarMove2 : MonoBehaviour {
 
     public void setSlip(float currentForwardFriction, float currentSidewayFriction)
     {
-        var x = wheelRR.forwardFriction;
-		x.stiffness = currentForwardFriction;
-		wheelRR.forwardFriction = x;
+        var rightForward = wheelRR.forwardFriction;
+		rightForward.stiffness = currentForwardFriction;
+		wheelRR.forwardFriction = rightForward;
 		  
-		var y = wheelRL.forwardFriction;
-		y.stiffness = currentForwardFriction;
-		wheelRL.forwardFriction = y;
+		var leftForward = wheelRL.forwardFriction;
+		leftForward.stiffness = currentForwardFriction;
+		wheelRL.forwardFriction = leftForward;
 
-		var z = wheelRR.sidewaysFriction;
-		z.stiffness = currentSidewayFriction;
-		wheelRR.sidewaysFriction = z;
+		var rightSideways = wheelRR.sidewaysFriction;
+		rightSideways.stiffness = currentSidewayFriction;
+		wheelRR.sidewaysFriction = rightSideways;
 		
-		var a = wheelRL.sidewaysFriction;
-		a.stiffness = currentSidewayFriction;
-		wheelRL.sidewaysFriction = a;
+		var leftSideways = wheelRL.sidewaysFriction;
+		leftSideways.stiffness = currentSidewayFriction;
+		wheelRL.sidewaysFriction = leftSideways;
     }
 
     public void MoveForward()
